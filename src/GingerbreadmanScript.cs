@@ -21,8 +21,10 @@ public class GingerbreadmanScript : MonoBehaviour
     {
         if (other.CompareTag("MainCamera"))
         {
-            // Write only starts when _isWriting is false; on exit this usually does nothing.
-            Write("");
+            // The greeting was written through InteractScript, so leaving clears that script's text
+            // and busy flag.
+            interact._isWriting = false;
+            interact.textObj.text = "";
             Debug.Log("shouada");
         }
     }

@@ -22,6 +22,7 @@ public class InteractScript : MonoBehaviour
     public string[] interactText;
     private bool isTouching1;
     public bool _isWriting;
+    Coroutine writing;
     public BlackScreenScript black;
 
     void Update()
@@ -58,7 +59,9 @@ public class InteractScript : MonoBehaviour
         {
             Write(interactText[int.Parse(other.tag.Substring(3)) - 1]);
         }
-        if (other.CompareTag("Tag7"))
+        // objects[15] shows while the scare runs, so entering Tag7 again before Tag8 starts no
+        // second one.
+        if (other.CompareTag("Tag7") && !objects[15].activeSelf)
         {
             // Toggling on, off and on again restarts the object's OnEnable logic even when it was
             // already active.
@@ -313,7 +316,9 @@ public class InteractScript : MonoBehaviour
         if (!_isWriting)
         {
             _isWriting = true;
-            StartCoroutine(WriteCoroutine(text));
+            // A cancelled coroutine still waiting on its letter must not wake to the new flag.
+            if (writing != null) StopCoroutine(writing);
+            writing = StartCoroutine(WriteCoroutine(text));
         }
     }
 
@@ -338,5 +343,6 @@ public class InteractScript : MonoBehaviour
 
             this.textObj.text = text.Substring(0, i + 1);
         }
+        _isWriting = false;
     }
 }

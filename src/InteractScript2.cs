@@ -17,6 +17,7 @@ public class InteractScript2 : MonoBehaviour
     public string[] interactText;
     bool isTouching1 = false;
     bool _isWriting = false; // Track typing state
+    Coroutine writing;
     public AudioClip milk;
     public PlayerScript player;
     public BlackScreenScript black;
@@ -51,7 +52,9 @@ public class InteractScript2 : MonoBehaviour
             // index 11. interactText needs at least 15 entries.
             Write(interactText[int.Parse(other.tag.Substring(3)) - 1]);
         }
-        if (other.CompareTag("Tag7"))
+        // objects[15] shows while the scare runs, so entering Tag7 again before Tag8 starts no
+        // second one.
+        if (other.CompareTag("Tag7") && !objects[15].activeSelf)
         {
             // Entering Tag7 starts the scare, which then waits for the player to reach the Tag8
             // zone.
@@ -204,7 +207,9 @@ public class InteractScript2 : MonoBehaviour
         if (!_isWriting)
         {
             _isWriting = true;
-            StartCoroutine(WriteCoroutine(text));
+            // A cancelled coroutine still waiting on its letter must not wake to the new flag.
+            if (writing != null) StopCoroutine(writing);
+            writing = StartCoroutine(WriteCoroutine(text));
         }
     }
 
@@ -230,5 +235,6 @@ public class InteractScript2 : MonoBehaviour
                 textObj.text = text.Substring(0, i + 1);
             }
         }
+        _isWriting = false;
     }
 }

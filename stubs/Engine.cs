@@ -66,6 +66,15 @@ namespace UnityEngine
         public WaitUntil(Func<bool> predicate) => this.predicate = predicate;
     }
 
+    public class Coroutine
+    {
+        internal MonoBehaviour owner;
+        internal IEnumerator body;
+        internal long frame;
+        internal float resumeAt;
+        internal bool done;
+    }
+
     public static class Engine
     {
         public const int rate = 50;
@@ -74,17 +83,8 @@ namespace UnityEngine
         public static string scene { get; private set; }
         internal static string pending;
         static long frames;
-        static readonly List<Routine> routines = new List<Routine>();
+        static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<(Collider, Collider)> contacts = new List<(Collider, Collider)>();
-
-        class Routine
-        {
-            public MonoBehaviour owner;
-            public IEnumerator body;
-            public long frame;
-            public float resumeAt;
-            public bool done;
-        }
 
         public static GameObject Find(string name) => objects.Find(o => o.name == name);
 
@@ -152,11 +152,12 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
-            var routine = new Routine { owner = owner, body = body };
+            var routine = new Coroutine { owner = owner, body = body };
             routines.Add(routine);
             Step(routine);
+            return routine;
         }
 
         // What goes inactive loses its coroutines and its contacts, with no OnTriggerExit.
@@ -168,7 +169,7 @@ namespace UnityEngine
             contacts.RemoveAll(c => !c.Item1.gameObject.activeInHierarchy || !c.Item2.gameObject.activeInHierarchy);
         }
 
-        static void Step(Routine routine)
+        static void Step(Coroutine routine)
         {
             if (!routine.body.MoveNext())
             {
@@ -180,7 +181,7 @@ namespace UnityEngine
                 routine.resumeAt = Time.time + wait.seconds;
         }
 
-        static bool Ready(Routine routine) => frames > routine.frame && routine.body.Current switch
+        static bool Ready(Coroutine routine) => frames > routine.frame && routine.body.Current switch
         {
             WaitForSeconds => Time.time >= routine.resumeAt - 1e-4f,
             WaitUntil until => until.predicate(),

@@ -98,6 +98,10 @@ public class GameSceneTests : Play
     {
         Do("enter Camera Gingerbreadman", "wait 3");
         Assert.Equal("There you are! But you are not ready yet...", Get<Text>("Hint").text);
+        Do("exit Camera Gingerbreadman");
+        Assert.Equal("", Get<Text>("Hint").text);
+        Do("enter Camera Tag2", "wait 1");
+        Assert.Equal("Hint 2", Get<Text>("Hint").text);
     }
 
     [Fact]

@@ -52,6 +52,19 @@ public class PartTwoTests : Play
     }
 
     [Fact]
+    public void Narration_of_a_zone_left_between_two_letters_stops_typing()
+    {
+        var hint = Get<Text>("Hint");
+        Do("enter Camera2 Part2Tag1", "wait 0.2", "exit Camera2 Part2Tag1", "enter Camera2 Part2Tag3");
+        for (int shown = 0; shown < 13; shown = hint.text.Length)
+        {
+            Do("wait 0.02");
+            Assert.True(hint.text.Length >= shown, $"\"{hint.text}\" went back");
+        }
+        Assert.Equal("Second hint 3", hint.text);
+    }
+
+    [Fact]
     public void Part_two_jumpscare_waits_for_Tag8_and_leaving_it_rearms_the_wait()
     {
         Do("enter Camera2 Part2Tag8", "exit Camera2 Part2Tag8", "enter Camera2 Part2Tag7", "wait 3");
