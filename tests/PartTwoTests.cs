@@ -56,7 +56,8 @@ public class PartTwoTests : Play
     {
         var hint = Get<Text>("Hint");
         Do("enter Camera2 Part2Tag1", "wait 0.2", "exit Camera2 Part2Tag1", "enter Camera2 Part2Tag3");
-        for (int shown = 0; shown < 13; shown = hint.text.Length)
+        int shown = 0;
+        for (int frame = 0; frame < 50; frame++, shown = hint.text.Length)
         {
             Do("wait 0.02");
             Assert.True(hint.text.Length >= shown, $"\"{hint.text}\" went back");
