@@ -55,9 +55,9 @@ public class ButtonScript : MonoBehaviour
     }
 
     public void button() {
-        StartCoroutine(inenea());
+        StartCoroutine(LoadTutorial());
     }
-    IEnumerator inenea() {
+    IEnumerator LoadTutorial() {
         // The fade and the one-second wait run in parallel, so the scene loads as the fade
         // finishes.
         FadeOut();

@@ -9,10 +9,10 @@ public class ChangeScene : MonoBehaviour
     /// Switches to the title scene after 4.5 seconds.
     /// </summary>
     void Awake() {
-        StartCoroutine(first());
+        StartCoroutine(LoadTitle());
     }
 
-    IEnumerator first() {
+    IEnumerator LoadTitle() {
         yield return new WaitForSeconds(4.5f);
         SceneManager.LoadScene("Titel");
     }

@@ -10,9 +10,9 @@ public class InteractIndicatorScript : MonoBehaviour
     public float speed = 1;
     private void Awake()
     {
-        StartCoroutine(Enumerator());
+        StartCoroutine(Blink());
     }
-    private IEnumerator Enumerator()
+    private IEnumerator Blink()
     {
         while (true)
         {

@@ -72,7 +72,7 @@ public class InteractScript2 : MonoBehaviour
         {
             objects[5].GetComponent<Animator>().speed = 1;
             objects[5].GetComponent<AudioSource>().Play();
-            StartCoroutine(Ienumeratorr());
+            StartCoroutine(Ending());
 
         }
     }
@@ -82,7 +82,7 @@ public class InteractScript2 : MonoBehaviour
     /// Ending sequence: 0.2 s, then objects[6] shows and this listener mutes, 2 s later objects[7]
     /// shows, and 1 s after that Credits loads, about 3.2 s in total.
     /// </summary>
-    IEnumerator Ienumeratorr()
+    IEnumerator Ending()
     {
         yield return new WaitForSeconds(0.2f);
         objects[6].SetActive(true);
