@@ -263,7 +263,7 @@ public class InteractScript : MonoBehaviour
                         objects[4].SetActive(true);
                         // Object 4 is reused again, now as the Tag12 trigger, which has only its
                         // hint text.
-                        objects[4].gameObject.tag = "Tag12";
+                        objects[4].tag = "Tag12";
                         slider.gameObject.SetActive(false);
                         slider.value = 0;
                     }

@@ -229,7 +229,7 @@ public class InteractScript2 : MonoBehaviour
                 // word takes 0.6 s.
                 if(text[i] != ' ')
                 {
-                    GetComponent<AudioSource>().PlayOneShot(this.GetComponent<AudioSource>().clip);
+                    GetComponent<AudioSource>().PlayOneShot(GetComponent<AudioSource>().clip);
                     yield return new WaitForSeconds(0.06f);
                 }
                 textObj.text = text.Substring(0, i + 1);
